@@ -106,7 +106,7 @@ namespace ViewModels.Handlers.Asterisk
         {
             try
             {
-                foreach (ICallerHistory item in DataContext.LocalCallHistory.Where(x => time > x.Starttime))
+                foreach (ICallerHistory item in DataContext.LocalCallHistory.Where(x => time > x.Starttime).ToList())
                 {
                     DataContext.LocalCallHistory.Remove(item);
                 }

@@ -1,0 +1,4 @@
+namespace Models
+{
+    public enum ConnectionStatusEnum { Disconnected, Connecting, Connected }
+}

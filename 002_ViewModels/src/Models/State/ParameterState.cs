@@ -1,0 +1,4 @@
+namespace Models.State
+{
+    public class ParameterState { }
+}

@@ -1,0 +1,6 @@
+namespace ViewModel.ApplicationEvents
+{
+    public class ForceMainWindowInFrontMessage { }
+
+    public class ForceOverviewWindowInFrontMessage { }
+}

@@ -1,0 +1,4 @@
+namespace ViewModels.Events
+{
+    public enum PhoneItemOrigin { Incoming, Outgoing }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace ViewModels.Handlers
+{
+    public interface IHandler : IDisposable
+    {
+        void Start();
+    }
+}
