@@ -35,7 +35,7 @@ namespace Example
 
             viewModel.UrlApiStarted.Wait();
             var host = viewModel.WebServiceHostHandler.Host;
-            Console.WriteLine($"URL API {host.State} at {host.BaseAddresses[0]}; press Enter to end.");
+            Console.WriteLine(host is null ? "URL API did not start; press Enter to end." : $"URL API {host.State} at {host.BaseAddresses[0]}; press Enter to end.");
             Console.ReadLine();
             viewModel.Cleanup();
         }

@@ -5,6 +5,7 @@ using System.Net.Http;
 using AsteriskService;
 using AsteriskService.Services.Contracts.Callback;
 using AsteriskService.Services.DTO.Events;
+using Communicator.Interfaces;
 using Communicator.Services.DTO;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
@@ -117,6 +118,16 @@ namespace Tests
             Assert.Equal("true", Get("CallNumber?number=200"));
             Assert.Equal("Originate 201 200", asterisk.Commands.Last());
             Assert.Equal("false", Get("CallNumber?number="));
+        }
+
+        [Fact]
+        public void UrlApiThatCannotOpenIsDroppedSoALaterStartTriesAgain()
+        {
+            viewModel.UrlApiStarted.Wait();
+            var second = new WebServiceHostHandler(globalProperty, SimpleIoc.Default.GetInstance<IGlobalPhoneControl>());
+            second.StartHostAsync().Wait(); // the view model's URL API holds the address
+
+            Assert.Null(second.Host);
         }
 
         [Fact]

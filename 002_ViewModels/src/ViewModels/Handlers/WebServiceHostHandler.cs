@@ -46,8 +46,10 @@ namespace ViewModels.Handlers
                 {
                     Host.Open();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    Logger.LogError(ex, "StartHostAsync()");
+                    Host = null;
                 }
             });
         }

@@ -36,7 +36,8 @@ namespace ViewModels.Handlers.Asterisk
         }
         public void CallEvent(CallEvent obj)
         {
-            callEvents.Add(obj);
+            lock (callEvents)
+                callEvents.Add(obj);
 #if DEBUG
             if(callEvents.Count % 100 == 0)
             {
@@ -46,38 +47,41 @@ namespace ViewModels.Handlers.Asterisk
         }
         public void EndEvent(EndEvent obj)
         {
-            try
+            lock (callEvents)
             {
-                List<CallEvent> events = callEvents
-                                            .Where(c => (c.Channel == obj.Channel || c.OtherChannel == obj.Channel)
-                                                    && c.CallType != SpeakingEnum.EndCall)
-                                            .ToList();
-                if (events.Any(x => x.CallType == SpeakingEnum.StartCall))
+                try
                 {
-                    if (events.Count == 1 && callEvents.Any(x => x.CallType == SpeakingEnum.Transfer && x.Channel == events.First().OtherChannel))
+                    List<CallEvent> events = callEvents
+                                                .Where(c => (c.Channel == obj.Channel || c.OtherChannel == obj.Channel)
+                                                        && c.CallType != SpeakingEnum.EndCall)
+                                                .ToList();
+                    if (events.Any(x => x.CallType == SpeakingEnum.StartCall))
                     {
-                    }
-                    else
-                    {
-                        events = events.Where(x => x.Channel == obj.Channel && x.OtherChannel != null).ToList();
-                        if (events.Any())
+                        if (events.Count == 1 && callEvents.Any(x => x.CallType == SpeakingEnum.Transfer && x.Channel == events.First().OtherChannel))
                         {
-                            CallerHistory callerhistory = CreateCallerHistory(obj, events);
-                            callerhistory.ContactElement = DataContext.ContactElements
-                                                                     .Where(x => (x is EmployeeElement)
-                                                                              && x.Phones.Any(p => p.Extension == callerhistory.Phonenumber)).FirstOrDefault() as EmployeeElement;
-                            DataContext.LocalCallHistory.Add(callerhistory);
-                            Messenger.Default.Send(new UpdateCallHistorySignalMessage(true));
                         }
-                        foreach (CallEvent item in events)
+                        else
                         {
-                            callEvents.Remove(item);
+                            events = events.Where(x => x.Channel == obj.Channel && x.OtherChannel != null).ToList();
+                            if (events.Any())
+                            {
+                                CallerHistory callerhistory = CreateCallerHistory(obj, events);
+                                callerhistory.ContactElement = DataContext.ContactElements
+                                                                         .Where(x => (x is EmployeeElement)
+                                                                                  && x.Phones.Any(p => p.Extension == callerhistory.Phonenumber)).FirstOrDefault() as EmployeeElement;
+                                DataContext.LocalCallHistory.Add(callerhistory);
+                                Messenger.Default.Send(new UpdateCallHistorySignalMessage(true));
+                            }
+                            foreach (CallEvent item in events)
+                            {
+                                callEvents.Remove(item);
+                            }
                         }
                     }
-                }
 
+                }
+                catch (Exception ex) { Helpers.Logger.LogError(ex, "EndEvent(EndEvent obj)"); }
             }
-            catch (Exception) { }
             UpdateListFromDate(DateTime.Now.AddMinutes(-10));
         }
 
@@ -171,7 +175,8 @@ namespace ViewModels.Handlers.Asterisk
         private void Timer_Elapsed(object sender, ElapsedEventArgs e)
         {
             System.Diagnostics.Debug.WriteLine("Callevents: " + callEvents.Count.ToString());
-            callEvents.RemoveAll(x => x.Timestamp < DateTime.UtcNow.AddMinutes(-10));
+            lock (callEvents)
+                callEvents.RemoveAll(x => x.Timestamp < DateTime.Now.AddMinutes(-10));
             System.Diagnostics.Debug.WriteLine("Callevents: " + callEvents.Count.ToString());
         }
     }
