@@ -6,8 +6,8 @@ namespace Communicator.Commands
         bool HangUpCall(string ipAddress);
         bool AnswerCall(string ipAddress, bool headset);
         bool HoldCall(string ipAddress);
-        bool RejectCall(string ipAdress);
-        bool CheckConnection(string ipAdress);
+        bool RejectCall(string ipAddress);
+        bool CheckConnection(string ipAddress);
         bool StartAttendedTransfer(string ipAddress, string number);
         bool CompleteAttendedTransfer(string ipAddress);
         bool CancelAttendedTransfer(string ipAddress);

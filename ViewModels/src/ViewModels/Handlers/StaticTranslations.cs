@@ -51,8 +51,7 @@ namespace ViewModels.Handlers
 
         public override bool TryGetMember(GetMemberBinder binder, out object result)
         {
-            string name = binder.Name;
-            result = Translate(name);
+            result = Translate(binder.Name);
             return result != null;
         }
         public string Translate(string toTranslate)
@@ -106,7 +105,6 @@ namespace ViewModels.Handlers
         {
             if (input == null) return input;
             var keySymbol = "|#DM#|";
-            MainGetTextMessage mainGetTextMessage = new MainGetTextMessage(input);
 
             while (input.Contains(keySymbol))
             {
@@ -125,7 +123,7 @@ namespace ViewModels.Handlers
         {
             foreach (var item in PropertyBag.ToList())
             {
-                var prop = item.Key.ToString();
+                var prop = item.Key;
                 PropertyBag.Remove(item);
                 RaisePropertyChanged(prop);
             }

@@ -30,14 +30,4 @@ namespace ViewModels.Messages
     public class UpdateMainElementMessage { }
 
     public class SwitchboardSelectedContactMessage { }
-
-    public class MainGetTextMessage
-    {
-        public MainGetTextMessage(string text)
-        {
-            Text = text;
-        }
-
-        public string Text { get; }
-    }
 }

@@ -65,11 +65,11 @@ namespace ViewModels.Handlers.Asterisk
                             events = events.Where(x => x.Channel == obj.Channel && x.OtherChannel != null).ToList();
                             if (events.Any())
                             {
-                                CallerHistory callerhistory = CreateCallerHistory(obj, events);
-                                callerhistory.ContactElement = DataContext.ContactElements
+                                CallerHistory callerHistory = CreateCallerHistory(obj, events);
+                                callerHistory.ContactElement = DataContext.ContactElements
                                                                          .Where(x => (x is EmployeeElement)
-                                                                                  && x.Phones.Any(p => p.Extension == callerhistory.Phonenumber)).FirstOrDefault() as EmployeeElement;
-                                DataContext.LocalCallHistory.Add(callerhistory);
+                                                                                  && x.Phones.Any(p => p.Extension == callerHistory.Phonenumber)).FirstOrDefault() as EmployeeElement;
+                                DataContext.LocalCallHistory.Add(callerHistory);
                                 Messenger.Default.Send(new UpdateCallHistorySignalMessage(true));
                             }
                             foreach (CallEvent item in events)
@@ -139,8 +139,7 @@ namespace ViewModels.Handlers.Asterisk
                 Status = status,
                 ToSubscriber = obj.Direction == CallDirection.In ? obj.Name : obj.OtherName,
             };
-            CallerHistory calleHistory = new CallerHistory(cdr, from, obj.Direction, DataContext, enableCostWatchdog);
-            return calleHistory;
+            return new CallerHistory(cdr, from, obj.Direction, DataContext, enableCostWatchdog);
         }
 
         private void Unsubscribe()
